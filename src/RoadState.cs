@@ -1,0 +1,9 @@
+public enum RoadState
+{
+    Bush,
+    BadAsphalt,
+    Ground,
+    Stones,
+    Pile,
+    FreshAsphalt
+}
