@@ -106,12 +106,6 @@ public class RoadSetup : MonoBehaviour
     public RoadUnit GetRoadEntity(RCCCarControllerV2 curCarCtrl)
     {
         // Every carForThisState must be set, or Equals throws. Returns null when no unit matches.
-        var fRoadUnit = roadUnits.FirstOrDefault((r) => r.carForThisState.Equals(curCarCtrl));
-        if (fRoadUnit != null)
-        {
-            return fRoadUnit;
-        }
-
-        return null;
+        return roadUnits.FirstOrDefault((r) => r.carForThisState.Equals(curCarCtrl));
     }
 }
